@@ -1,4 +1,4 @@
-using ValsaVo.ExternalServices.Email;
+using AutoMapper;
 using System.Web.Mvc;
 using System.Web.Routing;
 using System.Web.Http;
@@ -10,7 +10,9 @@ namespace ValsaVo.UI.API
         protected void Application_Start()
         {
             AreaRegistration.RegisterAllAreas();
+            SwaggerConfig.Register(GlobalConfiguration.Configuration);
             GlobalConfiguration.Configure(WebApiConfig.Register);
+            Mapper.Initialize(cfg => cfg.AddProfile<AutoMapper.EntityToViewModelProfile>());
         }
     }
 }

@@ -4,20 +4,16 @@ using CA.Model.API.Importacao.PadraoRecCessao;
 using CA.Model.Importacao;
 using CA.Model.ViewModel;
 using CA.Negocio;
-using CA.Utils;
 using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
 using System.Web.Http;
 using System.Net.Http.Headers;
-using CA.Model.Carga;
 using Newtonsoft.Json;
 using CA.Model.Integracao;
 using System.Net.Http.Formatting;
-using CA.Model.Log;
 using ValsaVo.UI.API.Models;
-using CA.Model.API.Integracao;
 using Swashbuckle.Swagger.Annotations;
 
 namespace ValsaVo.UI.API.Controllers

@@ -1,7 +1,6 @@
 using ValsaVo.UI.API.Authorize;
 using CA.Model;
 using CA.Negocio;
-using CA.Utils;
 using Swashbuckle.Swagger.Annotations;
 using System;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using CA.Model.API.Importacao.PadraoRecBaixa;
 using CA.Model.API.Importacao.PadraoRecCessao;
 using CA.Model.Importacao;
 using CA.Negocio;
-using CA.Utils;
 using Newtonsoft.Json;
 using Swashbuckle.Swagger.Annotations;
 using System;

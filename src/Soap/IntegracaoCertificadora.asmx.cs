@@ -61,7 +61,6 @@ namespace ValsaVo.UI.API.Soap
                 
                 // Usa o SuppressContent para indicar que a gente mesmo vai retornar o xml de resposta
                 // Isso evita que o .NET tente serializar a resposta
-                HttpContext.Current.Response.BufferOutput = false;
                 HttpContext.Current.Response.ClearHeaders();
                 HttpContext.Current.Response.ClearContent();
                 HttpContext.Current.Response.Clear();
@@ -79,7 +78,6 @@ namespace ValsaVo.UI.API.Soap
                 Log($"Erro no método retorno: {ex.Message} - {ex.StackTrace}");
                 
                 // Usa a mesma abordagem para retornar o erro
-                HttpContext.Current.Response.BufferOutput = false;
                 HttpContext.Current.Response.ClearHeaders();
                 HttpContext.Current.Response.ClearContent();
                 HttpContext.Current.Response.Clear();
@@ -122,7 +120,7 @@ namespace ValsaVo.UI.API.Soap
                                 <S:Body>
                                     <ns2:retornoResponse xmlns:ns2=""http://webservices.portal.fidc.fromtis.com.br/"">
                                         <return>
-                                            <status>""99""</status>
+                                            <status>99</status>
                                             <erros>
                                                    <erro codigo=""99"">
                                                         <mensagem>" + System.Security.SecurityElement.Escape(errorMessage) + @"</mensagem>

@@ -419,7 +419,7 @@ namespace ValsaVo.UI.API.Soap.Models
     /// </summary>
     [Serializable]
     [XmlRoot("retorno", Namespace = "http://webservices.portal.fidc.fromtis.com.br/")]
-    public class RetornoModel
+    public class Retorno
     {
         [XmlElement("retornoAquisicao")]
         public RetornoAquisicaoModel RetornoAquisicao { get; set; }

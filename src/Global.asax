@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="ValsaVo.UI.API.WebApiApplication" Language="C#" %>
