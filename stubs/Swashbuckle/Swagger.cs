@@ -14,7 +14,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Web.Http;
 using System.Web.Http.Description;
-using System.Web.Http.Routing;
 
 namespace Swashbuckle.Swagger.Annotations
 {
