@@ -24,12 +24,10 @@ namespace Swashbuckle.Swagger.Annotations
         {
             StatusCode = statusCode;
             Description = description;
-            Type = type;
         }
 
         public HttpStatusCode StatusCode { get; }
         public string Description { get; }
-        public Type Type { get; }
     }
 }
 
