@@ -42,5 +42,6 @@ namespace CA.Model
         public decimal? ElegibilidadeValorNominalMaximo { get; set; }
         public decimal? ElegibilidadeValorAquisicaoMaximo { get; set; }
         public decimal? ElegibilidadeValorAquisicaoMinimo { get; set; }
+        public decimal? ElegibilidadeValorNominalMinimo { get; set; }
     }
 }

@@ -49,7 +49,7 @@ namespace ValsaVo.UI.API.Controllers
             }
 
 
-            if (recCessao.Dados?.Any() == false)
+            if (recCessao.Dados?.Any() != true)
             {
                 response.StatusCode = "404";
                 response.Descricao = "Dados inválido ou vazio";
@@ -117,7 +117,7 @@ namespace ValsaVo.UI.API.Controllers
             }
 
 
-            if (recBaixa.Dados?.Any() == false)
+            if (recBaixa.Dados?.Any() != true)
             {
                 response.StatusCode = "404";
                 response.Descricao = "Dados inválido ou vazio";

@@ -58,8 +58,8 @@ namespace ValsaVo.UI.API.Soap
             try
             {
                 // Lê o stream original
-                newStream.Position = 0;
-                using (StreamReader reader = new StreamReader(newStream))
+                oldStream.Position = 0;
+                using (StreamReader reader = new StreamReader(oldStream, System.Text.Encoding.UTF8, true, 1024, true))
                 {
                     soapRequest = reader.ReadToEnd();
                 }
@@ -139,8 +139,8 @@ namespace ValsaVo.UI.API.Soap
 
             // Como precisamos reescrever o stream
             byte[] modifiedMessageBytes = System.Text.Encoding.UTF8.GetBytes(soapRequest);
-            oldStream.Write(modifiedMessageBytes, 0, modifiedMessageBytes.Length);
-            oldStream.Position = 0;
+            newStream.Write(modifiedMessageBytes, 0, modifiedMessageBytes.Length);
+            newStream.Position = 0;
         }
 
         private void ProcessAfterSerialize(SoapMessage message)

@@ -51,7 +51,7 @@ namespace ValsaVo.UI.API.Soap
                 }
                 
                 // Passa a requisição para o manipulador original
-                context.Server.Transfer(context.Request.Path);
+                context.Server.Execute("~/Soap/IntegracaoCertificadora.asmx");
             }
             catch (Exception ex)
             {

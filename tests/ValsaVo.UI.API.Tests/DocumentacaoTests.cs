@@ -32,7 +32,8 @@ namespace ValsaVo.UI.API.Tests
         {
             var mapper = new MapperConfiguration(cfg => cfg.AddProfile<EntityToViewModelProfile>()).CreateMapper();
 
-            var vm = mapper.Map<CarteiraVM>(new CarteiraModel { TipoCarteira = 1, Ativo = true, PercentualEsperado = 1234.5m, HabilitarAprovacaoConsultor = null });
+            var vm = mapper.Map<CarteiraVM>(new CarteiraModel { TipoCarteira = 1, Ativo = true, PercentualEsperado = 1234.5m, HabilitarAprovacaoConsultor = null,
+                ElegibilidadeValorNominalMinimo = 100m, ElegibilidadeValorAquisicaoMinimo = 200m });
             var consolidacao = mapper.Map<CarteiraVM>(new CarteiraModel { TipoCarteira = 0 });
 
             Assert.Equal("Filha", vm.TipoCarteira);
@@ -42,6 +43,7 @@ namespace ValsaVo.UI.API.Tests
             Assert.Equal("1.234,50", vm.PercentualEsperado);
             Assert.Equal("", vm.HabilitarAprovacaoConsultor);
             Assert.Equal("", vm.ElegibilidadeCedente);
+            Assert.Equal("100,00", vm.ElegibilidadeValorNominalMinimo);
         }
 
         [Fact]

@@ -1,5 +1,10 @@
 using System;
+using System.IO;
 using System.Net;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Text;
+using System.Web.Services.Protocols;
 using ValsaVo.UI.API.Soap;
 using Xunit;
 using static ValsaVo.UI.API.Tests.Api;
@@ -65,6 +70,21 @@ namespace ValsaVo.UI.API.Tests
             Assert.Contains($"Importação {idImportacao}", new IntegracaoCertificadora().AtualizarRetorno(outroFundo, idImportacao.ToString()));
             Assert.Contains("00000000000000", new IntegracaoCertificadora().AtualizarRetorno("00000000000000", idImportacao.ToString()));
             Assert.Equal(DBNull.Value, Sql("SELECT retorno_certificadora FROM importacao WHERE id = @id", ("id", idImportacao)));
+        }
+
+        [Fact]
+        public void ExtensaoSoapEntregaOPedidoComONamespaceCorrigido()
+        {
+            var pedido = new MemoryStream(Encoding.UTF8.GetBytes("<soap:Envelope xmlns:soap=\"http://webservices.portal.fidc.fromtis.com.br/\"><soap:Body /></soap:Envelope>"), false);
+            var extensao = new SoapNamespaceExtension();
+            var cadeia = extensao.ChainStream(pedido);
+            var mensagem = (SoapMessage)FormatterServices.GetUninitializedObject(typeof(SoapServerMessage));
+            typeof(SoapMessage).GetField("stage", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mensagem, SoapMessageStage.BeforeDeserialize);
+
+            extensao.ProcessMessage(mensagem);
+
+            Assert.Equal("<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body /></soap:Envelope>", new StreamReader(cadeia).ReadToEnd());
+            Assert.True(pedido.CanRead);
         }
     }
 }
