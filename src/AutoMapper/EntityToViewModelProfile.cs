@@ -139,20 +139,7 @@ namespace ValsaVo.UI.API.AutoMapper
                ForMember(dest => dest.ElegibilidadeValorNominalMaximo, opt => opt.MapFrom(src => src.ElegibilidadeValorNominalMaximo.ConvertToNumberFormatNull())).
                ForMember(dest => dest.ElegibilidadeValorAquisicaoMaximo, opt => opt.MapFrom(src => src.ElegibilidadeValorAquisicaoMaximo.ConvertToNumberFormatNull())).
                ForMember(dest => dest.ElegibilidadeValorAquisicaoMinimo, opt => opt.MapFrom(src => src.ElegibilidadeValorAquisicaoMinimo.ConvertToNumberFormatNull())).
-                ForMember(dest => dest.ElegibilidadeValorNominalMinimo, opt => opt.MapFrom(src => src.ElegibilidadeValorNominalMinimo.ConvertToNumberFormatNull())).
-                ForMember(dest => dest.PercentualEsperado, opt => opt.MapFrom(src => src.PercentualEsperado.ConvertToNumberFormatNull())).
-                ForMember(dest => dest.PercentualEsperado, opt => opt.MapFrom(src => src.PercentualEsperado.ConvertToNumberFormatNull())).                
-                ForMember(dest => dest.PercentualEsperado, opt => opt.MapFrom(src => src.PercentualEsperado.ConvertToNumberFormatNull())).
-                ForMember(dest => dest.PercentualEsperado, opt => opt.MapFrom(src => src.PercentualEsperado.ConvertToNumberFormatNull())).
-                ForMember(dest => dest.PercentualEsperado, opt => opt.MapFrom(src => src.PercentualEsperado.ConvertToNumberFormatNull())).
-                ForMember(dest => dest.PercentualEsperado, opt => opt.MapFrom(src => src.PercentualEsperado.ConvertToNumberFormatNull()))
-
-               ;
-
-
-
-
-
+                ForMember(dest => dest.ElegibilidadeValorNominalMinimo, opt => opt.MapFrom(src => src.ElegibilidadeValorNominalMinimo.ConvertToNumberFormatNull()));
 
             // Valor goes through ConvertToNumberFormat, not the Null variant that the receivable
             // maps use. Every other member is left to name matching, so a renamed property is
