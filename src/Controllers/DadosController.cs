@@ -39,21 +39,21 @@ namespace ValsaVo.UI.API.Controllers
                 if (String.IsNullOrEmpty(param.Consulta))
                 {
                     consultaDinamica.StatusCode = "400";
-                    consultaDinamica.Descricao = $@"O nome da consulta é obrigatório";
+                    consultaDinamica.Descricao = "O nome da consulta é obrigatório";
                     return FactoryResponseMessage(HttpStatusCode.BadRequest, consultaDinamica);
                 }
 
                 if (param.Params == null)
                 {
                     consultaDinamica.StatusCode = "400";
-                    consultaDinamica.Descricao = $@"O formato dos parâmetros é inválido.";
+                    consultaDinamica.Descricao = "O formato dos parâmetros é inválido.";
                     return FactoryResponseMessage(HttpStatusCode.BadRequest, consultaDinamica);
                 }
 
                 if (!(param.Params.Count > 0))
                 {
                     consultaDinamica.StatusCode = "400";
-                    consultaDinamica.Descricao = $@"O formato dos parâmetros é inválido.";
+                    consultaDinamica.Descricao = "O formato dos parâmetros é inválido.";
                     return FactoryResponseMessage(HttpStatusCode.BadRequest, consultaDinamica);
                 }
 
@@ -63,7 +63,7 @@ namespace ValsaVo.UI.API.Controllers
                 var result = ConvertDataTableToJson(data);
 
                 consultaDinamica.StatusCode = "200";
-                consultaDinamica.Descricao = $@"Consulta realizada com sucesso";
+                consultaDinamica.Descricao = "Consulta realizada com sucesso";
                 consultaDinamica.Dados = result;
                 return FactoryResponseMessage(HttpStatusCode.OK, consultaDinamica);
 
@@ -71,7 +71,7 @@ namespace ValsaVo.UI.API.Controllers
             catch (Exception ex)
             {
                 consultaDinamica.StatusCode = "500";
-                consultaDinamica.Descricao = $@"Erro ao processar, contate o administrador, exceção: " + ex.Message;
+                consultaDinamica.Descricao = "Erro ao processar, contate o administrador, exceção: " + ex.Message;
                 return FactoryResponseMessage(HttpStatusCode.InternalServerError, consultaDinamica);
             }
         }

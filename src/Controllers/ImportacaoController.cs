@@ -70,9 +70,9 @@ namespace ValsaVo.UI.API.Controllers
 
                 var cargaArquivosNegocio = new CargaArquivosNegocio();
                 cargaArquivosNegocio.ImportarLayoutRecPadraoCessaoApi(importacaoDto, recCessao, carteira);
-                GravarLogIntegracao(carteira.Id, $@"ImportacaoRecCessao", $@"LayoutRecPadraoCessao", JsonConvert.SerializeObject(recCessao, Newtonsoft.Json.Formatting.Indented));
+                GravarLogIntegracao(carteira.Id, "ImportacaoRecCessao", "LayoutRecPadraoCessao", JsonConvert.SerializeObject(recCessao, Newtonsoft.Json.Formatting.Indented));
                 response.StatusCode = "200";
-                response.Descricao = $"Arquivo recebido e importado com sucesso.";
+                response.Descricao = "Arquivo recebido e importado com sucesso.";
                 return FactoryResponseMessage(HttpStatusCode.OK, response);
             }
             catch (Exception e)
@@ -138,9 +138,9 @@ namespace ValsaVo.UI.API.Controllers
 
                 var cargaArquivosNegocio = new CargaArquivosNegocio();
                 cargaArquivosNegocio.ImportarLayoutRecPadraoBaixaApi(importacaoDto, recBaixa, carteira);
-                GravarLogIntegracao(carteira.Id, $@"ImportacaoRecBaixa", $@"LayoutRecPadraoBaixa", JsonConvert.SerializeObject(recBaixa, Newtonsoft.Json.Formatting.Indented));
+                GravarLogIntegracao(carteira.Id, "ImportacaoRecBaixa", "LayoutRecPadraoBaixa", JsonConvert.SerializeObject(recBaixa, Newtonsoft.Json.Formatting.Indented));
                 response.StatusCode = "200";
-                response.Descricao = $"Arquivo recebido e importado com sucesso.";
+                response.Descricao = "Arquivo recebido e importado com sucesso.";
                 return FactoryResponseMessage(HttpStatusCode.OK, response);
             }
             catch (Exception e)
@@ -171,7 +171,7 @@ namespace ValsaVo.UI.API.Controllers
                 Guid = Guid.NewGuid(),
                 IdHeader = idHeader,
                 Metodo = metodo,
-                Certificadora = $@"PelaInternet",
+                Certificadora = "PelaInternet",
                 Layout = layout,
                 Data = DateTime.Now,
                 Dados = dados

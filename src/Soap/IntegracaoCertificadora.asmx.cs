@@ -54,7 +54,7 @@ namespace ValsaVo.UI.API.Soap
                 }
                 else
                 {
-                    Log($"retorno XML vazio");
+                    Log("retorno XML vazio");
                 }
                 
                 Log("Atualizado");
