@@ -31,7 +31,7 @@ namespace ValsaVo.UI.API.Controllers
         [SwaggerResponse(HttpStatusCode.Conflict)]
         [SwaggerResponse(HttpStatusCode.InternalServerError)]
         [SwaggerResponse(HttpStatusCode.ServiceUnavailable)]
-        public HttpResponseMessage Consulta(CA.Model.ConsultaDinamicaParam param)
+        public HttpResponseMessage Consulta(ConsultaDinamicaParam param)
         {
             var consultaDinamica = new ConsultaDinamicaModel();
             try

@@ -70,7 +70,7 @@ namespace ValsaVo.UI.API.Controllers
 
                 var cargaArquivosNegocio = new CargaArquivosNegocio();
                 cargaArquivosNegocio.ImportarLayoutRecPadraoCessaoApi(importacaoDto, recCessao, carteira);
-                GravarLogIntegracao(carteira.Id, "ImportacaoRecCessao", "LayoutRecPadraoCessao", JsonConvert.SerializeObject(recCessao, Newtonsoft.Json.Formatting.Indented));
+                GravarLogIntegracao(carteira.Id, "ImportacaoRecCessao", "LayoutRecPadraoCessao", JsonConvert.SerializeObject(recCessao, Formatting.Indented));
                 response.StatusCode = "200";
                 response.Descricao = "Arquivo recebido e importado com sucesso.";
                 return FactoryResponseMessage(HttpStatusCode.OK, response);
@@ -138,7 +138,7 @@ namespace ValsaVo.UI.API.Controllers
 
                 var cargaArquivosNegocio = new CargaArquivosNegocio();
                 cargaArquivosNegocio.ImportarLayoutRecPadraoBaixaApi(importacaoDto, recBaixa, carteira);
-                GravarLogIntegracao(carteira.Id, "ImportacaoRecBaixa", "LayoutRecPadraoBaixa", JsonConvert.SerializeObject(recBaixa, Newtonsoft.Json.Formatting.Indented));
+                GravarLogIntegracao(carteira.Id, "ImportacaoRecBaixa", "LayoutRecPadraoBaixa", JsonConvert.SerializeObject(recBaixa, Formatting.Indented));
                 response.StatusCode = "200";
                 response.Descricao = "Arquivo recebido e importado com sucesso.";
                 return FactoryResponseMessage(HttpStatusCode.OK, response);

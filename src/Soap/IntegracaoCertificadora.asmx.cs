@@ -11,13 +11,13 @@ using System.ComponentModel;
 namespace ValsaVo.UI.API.Soap
 {
     [WebService(Namespace = "http://webservices.portal.fidc.fromtis.com.br/")]
-    [System.ComponentModel.ToolboxItem(false)]
-    public class IntegracaoCertificadora : System.Web.Services.WebService
+    [ToolboxItem(false)]
+    public class IntegracaoCertificadora : WebService
     {
         [WebMethod]
         [System.Web.Services.Protocols.SoapDocumentMethod(Action = "http://webservices.portal.fidc.fromtis.com.br/retorno")]
         [System.Web.Script.Services.ScriptMethod(UseHttpGet = false)]
-        [return: System.Xml.Serialization.XmlIgnore()]
+        [return: XmlIgnore]
         public void retorno(Retorno retorno)
         {
             try

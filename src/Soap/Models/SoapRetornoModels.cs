@@ -254,8 +254,8 @@ namespace ValsaVo.UI.API.Soap.Models
     [Serializable]
     public class TestemunhasModel
     {
-        [System.Xml.Serialization.XmlElement("testemunha")]
-        public System.Collections.Generic.List<TestemunhaModel> Testemunha { get; set; }
+        [XmlElement("testemunha")]
+        public List<TestemunhaModel> Testemunha { get; set; }
 
         public TestemunhasModel()
         {
@@ -269,10 +269,10 @@ namespace ValsaVo.UI.API.Soap.Models
     [Serializable]
     public class TestemunhaModel
     {
-        [System.Xml.Serialization.XmlElement("nome")]
+        [XmlElement("nome")]
         public string Nome { get; set; }
 
-        [System.Xml.Serialization.XmlElement("cpf")]
+        [XmlElement("cpf")]
         public string Cpf { get; set; }
     }
 
@@ -282,8 +282,8 @@ namespace ValsaVo.UI.API.Soap.Models
     [Serializable]
     public class AvalistasModel
     {
-        [System.Xml.Serialization.XmlElement("avalista")]
-        public System.Collections.Generic.List<AvalistaModel> Avalista { get; set; }
+        [XmlElement("avalista")]
+        public List<AvalistaModel> Avalista { get; set; }
 
         public AvalistasModel()
         {
@@ -461,10 +461,10 @@ namespace ValsaVo.UI.API.Soap.Models
     /// Modelo raiz com configurações de namespace
     /// </summary>
     [Serializable]
-    [System.Xml.Serialization.XmlRoot("retorno", Namespace = "http://webservices.portal.fidc.fromtis.com.br/")]
+    [XmlRoot("retorno", Namespace = "http://webservices.portal.fidc.fromtis.com.br/")]
     public class RetornoRootModel
     {
-        [System.Xml.Serialization.XmlElement("retornoAquisicao")]
+        [XmlElement("retornoAquisicao")]
         public RetornoAquisicaoModel RetornoAquisicao { get; set; }
     }
 }
