@@ -63,12 +63,12 @@ namespace ValsaVo.UI.API.Controllers
 
             try
             {
-                var listaDocumentos = new ImportacaoNegocio().ConsultaUltimaImportacaoRecContraparte(idCarteira, numeroDocumento, layoutArquivo);
+                var ultimaImportacao = new ImportacaoNegocio().ConsultaUltimaImportacaoRecContraparte(idCarteira, numeroDocumento, layoutArquivo);
 
-                if (listaDocumentos == null)
+                if (ultimaImportacao == null)
                     return FactoryResponseMessage(HttpStatusCode.NotFound, comparaImportacao);
 
-                return FactoryResponseMessage(HttpStatusCode.OK, listaDocumentos);
+                return FactoryResponseMessage(HttpStatusCode.OK, ultimaImportacao);
             }
 
             catch (Exception)
@@ -90,12 +90,12 @@ namespace ValsaVo.UI.API.Controllers
 
             try
             {
-                var listaElegibilidade = new ImportacaoNegocio().ConsultaStatusElegibilidadeImportacao(idCarteira, idHeader, layoutArquivo);
+                var elegibilidade = new ImportacaoNegocio().ConsultaStatusElegibilidadeImportacao(idCarteira, idHeader, layoutArquivo);
 
-                if (listaElegibilidade == null)
+                if (elegibilidade == null)
                     return FactoryResponseMessage(HttpStatusCode.NotFound, comparaElegibilidade);
 
-                return FactoryResponseMessage(HttpStatusCode.OK, listaElegibilidade);
+                return FactoryResponseMessage(HttpStatusCode.OK, elegibilidade);
             }
 
             catch (Exception)
