@@ -11,12 +11,11 @@ namespace ValsaVo.UI.API.Controllers
         protected static HttpResponseMessage FactoryResponseMessage(HttpStatusCode code, object response)
         {
             string json = JsonConvert.SerializeObject(response);
-            var hrm = new HttpResponseMessage()
+            return new HttpResponseMessage()
             {
                 StatusCode = code,
                 Content = new StringContent(json, Encoding.UTF8, "application/json")
             };
-            return hrm;
         }
     }
 }

@@ -155,13 +155,11 @@ namespace ValsaVo.UI.API.Controllers
         {
 
             string data = JsonConvert.SerializeObject(response);
-            var _response = new HttpResponseMessage()
+            return new HttpResponseMessage()
             {
                 StatusCode = code,
                 Content = new StringContent(data, Encoding.UTF8, "application/json")
             };
-
-            return _response;
         }
 
         private void GravarLogIntegracao(int idHeader, string metodo, string layout, string dados)

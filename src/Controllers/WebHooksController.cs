@@ -89,12 +89,11 @@ namespace ValsaVo.UI.API.Controllers
         private static HttpResponseMessage FactoryResponseMessage(HttpStatusCode code, ResponseRecebimentoCnab response)
         {
             string json = JsonConvert.SerializeObject(response);
-            var hrm = new HttpResponseMessage()
+            return new HttpResponseMessage()
             {
                 StatusCode = code,
                 Content = new StringContent(json, Encoding.UTF8, "application/json")
             };
-            return hrm;
         }
 
         private static void GravarLogIntegracao(int idHeader, string metodo, string layout, string dados)

@@ -94,7 +94,7 @@ namespace ValsaVo.UI.API.Soap
 
         private string retornoXMLContent()
         {
-            string soapResponse = @"<?xml version=""1.0"" encoding=""UTF-8""?>
+            return @"<?xml version=""1.0"" encoding=""UTF-8""?>
                             <S:Envelope xmlns:S=""http://schemas.xmlsoap.org/soap/envelope/"">
                                 <S:Body>
                                     <ns2:retornoResponse xmlns:ns2=""http://webservices.portal.fidc.fromtis.com.br/"">
@@ -108,14 +108,12 @@ namespace ValsaVo.UI.API.Soap
                                         </return>
                                     </ns2:retornoResponse>
                                 </S:Body>
-                            </S:Envelope>";        
-
-            return soapResponse;
+                            </S:Envelope>";
         }
 
         private string retornoXMLErrorContent(string errorMessage)
         {
-            string soapResponse = @"<?xml version=""1.0"" encoding=""UTF-8""?>
+            return @"<?xml version=""1.0"" encoding=""UTF-8""?>
                             <S:Envelope xmlns:S=""http://schemas.xmlsoap.org/soap/envelope/"">
                                 <S:Body>
                                     <ns2:retornoResponse xmlns:ns2=""http://webservices.portal.fidc.fromtis.com.br/"">
@@ -130,9 +128,6 @@ namespace ValsaVo.UI.API.Soap
                                     </ns2:retornoResponse>
                                 </S:Body>
                             </S:Envelope>";
-
-
-            return soapResponse;
         }
         private void Log(string msg)
         {
